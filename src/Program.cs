@@ -61,9 +61,7 @@ namespace Vector.DaVinci.PA
       if (parser.Check() == false)
       {
         StringBuilder message = new StringBuilder();
-        // args is passed as one object, so the text shows the array type name and not the
-        // arguments.
-        message.AppendFormat("Could not parse command line {0}", args);
+        message.AppendFormat("Could not parse command line {0}", String.Join(" ", args));
         try
         {
           // Fatal is expected to throw EcuExtractConverterException, which is caught here.
@@ -71,7 +69,8 @@ namespace Vector.DaVinci.PA
         }
         catch (EcuExtractConverterException)
         {
-          ExitProgramWithoutSuccess();
+          ShowErrors();
+          return (ExitProgramWithoutSuccess());
         }
       }
 
@@ -136,8 +135,7 @@ namespace Vector.DaVinci.PA
     }
 
     /// <summary>
-    /// Each loop prints the item it fetched before testing it, so the end-of-buffer marker is
-    /// printed too.
+    /// Lists every recorded error and warning on standard error, then prints their counts.
     /// </summary>
     private static void ShowErrors()
     {
@@ -145,14 +143,20 @@ namespace Vector.DaVinci.PA
       do
       {
         enumerator = ErrorRecordStore.Instance.NextError();
-        ErrorUtil.Complain(enumerator.ToString());
+        if (enumerator.Severity != ErrorSeverityType.EndOfErrorBuffer)
+        {
+          ErrorUtil.Complain(enumerator.ToString());
+        }
       } while (enumerator.Severity != ErrorSeverityType.EndOfErrorBuffer);  //!< we're coming to the end
 
       ErrorRecordItem warning = null;
       do
       {
         warning = ErrorRecordStore.Instance.NextWarning();
-        ErrorUtil.Complain(warning.ToString());
+        if (warning.Severity != ErrorSeverityType.EndOfErrorBuffer)
+        {
+          ErrorUtil.Complain(warning.ToString());
+        }
       } while (warning.Severity != ErrorSeverityType.EndOfErrorBuffer);  //!< we're coming to the end
 
       StringBuilder sb1 = new StringBuilder();

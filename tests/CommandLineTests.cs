@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 
 using Xunit;
 
@@ -28,6 +29,18 @@ namespace Vector.DaVinci.PA.Tests
       Assert.Equal(0, run.ExitCode);
       Assert.StartsWith("Usage", run.Output);
       Assert.Empty(run.ErrorLines);
+    }
+
+    [Fact]
+    public void RejectedCommandLineNamesEveryArgumentShowsUsageAndConvertsNothing()
+    {
+      ProgramRun run = new ProgramRun("in.arxml", "-o", "out.arxml", "-v", "-v").Start();
+
+      Assert.Equal(255, run.ExitCode);
+      Assert.EndsWith("Could not parse command line in.arxml -o out.arxml -v -v", Assert.Single(run.ErrorLines));
+      Assert.Contains("1 error(s)", run.Output);
+      Assert.Contains("Usage", run.Output);
+      Assert.False(File.Exists(Path.Combine(run.Folder, "out.arxml")));
     }
 
     [Theory]

@@ -25,6 +25,7 @@ namespace Vector.DaVinci.PA.Tests
       run.Start();
 
       Assert.Equal(0, run.ExitCode);
+      Assert.Empty(run.ErrorLines);
       Assert.Contains("Generated output file:\nout.arxml", run.Output);
       Assert.Contains("0 error(s)\n0 warning(s)", run.Output);
       Assert.True(XNode.DeepEquals(XDocument.Parse(EcuExtract),
@@ -47,8 +48,9 @@ namespace Vector.DaVinci.PA.Tests
       run.Start();
 
       Assert.Equal(255, run.ExitCode);
-      Assert.StartsWith("Fatal", run.ErrorLines[0]);
-      Assert.Contains(named, run.ErrorLines[0]);
+      string line = Assert.Single(run.ErrorLines);
+      Assert.StartsWith("Fatal", line);
+      Assert.Contains(named, line);
       Assert.Contains("1 error(s)", run.Output);
       Assert.False(File.Exists(Path.Combine(run.Folder, output)));
     }
@@ -62,7 +64,7 @@ namespace Vector.DaVinci.PA.Tests
       run.Start();
 
       Assert.Equal(0, run.ExitCode);
-      Assert.Contains(run.ErrorLines, line => line.StartsWith("Warning"));
+      Assert.StartsWith("Warning", Assert.Single(run.ErrorLines));
       Assert.Contains("0 error(s)\n1 warning(s)", run.Output);
       Assert.True(File.Exists(Path.Combine(run.Folder, "out.arxml")));
     }
