@@ -17,16 +17,6 @@ namespace Vector.DaVinci.PA.EEC.ErrorHandling
       get { return m_severity; }
     }
 
-    public ErrorId Id
-    {
-      get { return m_id; }
-    }
-
-    public string Message
-    {
-      get { return m_message; }
-    }
-
     /// <summary>
     /// Gives one line such as "Fatal InputFileNotReadable: Could not read input file a.arxml: ...".
     /// </summary>
