@@ -70,8 +70,7 @@ namespace Vector.DaVinci.PA
           string.Format("Input file {0} is not well-formed XML at line {1}, position {2}: {3}",
                         m_inputFilename, e.LineNumber, e.LinePosition, e.Message), e);
       }
-      catch (Exception e) when (e is IOException || e is UnauthorizedAccessException ||
-                                e is ArgumentException || e is NotSupportedException)
+      catch (Exception e) when (IsFileAccessError(e))
       {
         ErrorRecordItemFactory.Fatal(ErrorId.InputFileNotReadable,
           string.Format("Could not read input file {0}: {1}", m_inputFilename, e.Message), e);
@@ -116,12 +115,20 @@ namespace Vector.DaVinci.PA
           document.Save(writer);
         }
       }
-      catch (Exception e) when (e is IOException || e is UnauthorizedAccessException ||
-                                e is ArgumentException || e is NotSupportedException)
+      catch (Exception e) when (IsFileAccessError(e))
       {
         ErrorRecordItemFactory.Fatal(ErrorId.OutputFileNotWritable,
           string.Format("Could not write output file {0}: {1}", m_outputFilename, e.Message), e);
       }
+    }
+
+    /// <summary>
+    /// True for the exceptions that opening, reading or writing a file by its name throws.
+    /// </summary>
+    private static bool IsFileAccessError(Exception e)
+    {
+      return e is IOException || e is UnauthorizedAccessException ||
+             e is ArgumentException || e is NotSupportedException;
     }
 
     #endregion
