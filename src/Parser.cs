@@ -41,17 +41,19 @@ namespace Vector.DaVinci.PA
       while (myEnumerator.MoveNext())
       {
         // Skips one empty or "=" token left by the lexer before the token is matched against
-        // switch names.
-        IgnoreRubbish(myEnumerator);
+        // switch names, and stops when that token was the last one.
+        if (IgnoreRubbish(myEnumerator) == false)
+        {
+          break;
+        }
 
         if (myEnumerator.Current.Equals(m_outputParamId.ShortName) || 
             myEnumerator.Current.Equals(m_outputParamId.LongName))
         {
-          // An output switch that is the last token adds nothing, which Check later reports as a
-          // missing output.
-          if (myEnumerator.MoveNext())
+          // An output switch that is the last token, or followed only by an empty or "=" token,
+          // adds nothing, which Check later reports as a missing output.
+          if (myEnumerator.MoveNext() && IgnoreRubbish(myEnumerator))
           {
-            IgnoreRubbish(myEnumerator);
             m_outputParams.Add(
               new CommandLineParameter(
                 CommandLineParameterOccurrenceType.eOne, true, myEnumerator.Current
@@ -77,9 +79,8 @@ namespace Vector.DaVinci.PA
               )
             );
         }
-        else
+        else if (IgnoreRubbish(myEnumerator))
         {
-          IgnoreRubbish(myEnumerator);
           m_inputParams.Add(
             new CommandLineParameter(
               CommandLineParameterOccurrenceType.eOne, true, myEnumerator.Current
@@ -91,14 +92,16 @@ namespace Vector.DaVinci.PA
 
     /// <summary>
     /// Advances by at most one token, so only a single empty or "=" token in a row is skipped.
+    /// Returns false when the skipped token was the last one, so no token is current.
     /// </summary>
-    private void IgnoreRubbish(IEnumerator<string> myEnumerator)
+    private bool IgnoreRubbish(IEnumerator<string> myEnumerator)
     {
       if (myEnumerator.Current.Equals("") || 
           myEnumerator.Current.Equals("="))
       {
-        myEnumerator.MoveNext();
+        return myEnumerator.MoveNext();
       }
+      return true;
     }
 
     /// <summary>

@@ -46,6 +46,7 @@ namespace Vector.DaVinci.PA.Tests
     [Theory]
     [InlineData(true, "in.arxml", "-o", "out.arxml")]
     [InlineData(true, "in.arxml", "-o", "out.arxml", "--verbose")]
+    [InlineData(true, "in.arxml", "-o", "out.arxml", "-v=")]
     [InlineData(false, "in.arxml")]
     [InlineData(false, "-o", "out.arxml")]
     [InlineData(false, "a.arxml", "b.arxml", "-o", "out.arxml")]
