@@ -93,8 +93,7 @@ namespace Vector.DaVinci.PA
       char[] buffer = new char[token.Count];
       token.CopyTo(buffer);
 
-      string str = new string(buffer);
-      m_tokens.Add(str);
+      m_tokens.Add(new string(buffer));
 
       token.Clear();
 

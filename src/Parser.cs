@@ -36,7 +36,7 @@ namespace Vector.DaVinci.PA
     /// </summary>
     public void Parse(List<string> tokens)
     {
-      IEnumerator<string> myEnumerator = tokens.GetEnumerator() as IEnumerator<string>;
+      IEnumerator<string> myEnumerator = tokens.GetEnumerator();
       //ATTENTION: do not use foreach because we occasionally need to move through the MoveNext()
       while (myEnumerator.MoveNext())
       {

@@ -129,7 +129,7 @@ namespace Vector.DaVinci.PA
 
       // The start time is the process start time, so it includes runtime startup before Main.
       DateTime start = System.Diagnostics.Process.GetCurrentProcess().StartTime;
-      tw.WriteLine(GetProcessTimeStamp(start, "started at").ToString());
+      tw.WriteLine(GetProcessTimeStamp(start, "started at"));
 
       tw.WriteLine();
     }
@@ -179,7 +179,7 @@ namespace Vector.DaVinci.PA
       }
 
       DateTime end = DateTime.Now;
-      tw.WriteLine(GetProcessTimeStamp(end, "finished at").ToString());
+      tw.WriteLine(GetProcessTimeStamp(end, "finished at"));
 
       tw.WriteLine();
     }
