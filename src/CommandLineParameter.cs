@@ -1,7 +1,7 @@
 namespace Vector.DaVinci.PA
 {
   /// <summary>
-  /// The occurence this command line parameter is allowed to have.
+  /// The occurrence this command line parameter is allowed to have.
   /// </summary>
   public enum CommandLineParameterOccurrenceType
   {
@@ -21,10 +21,10 @@ namespace Vector.DaVinci.PA
     /// The value is stored as object, so a switch holds a bool true and a path option holds its
     /// string.
     /// </summary>
-    public CommandLineParameter(CommandLineParameterOccurrenceType occurence, bool needsValue, object value)
+    public CommandLineParameter(CommandLineParameterOccurrenceType occurrence, bool needsValue, object value)
     {
       m_value = value;
-      Occurrence = occurence;
+      Occurrence = occurrence;
       NeedsValue = needsValue;
     }
 

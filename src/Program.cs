@@ -139,15 +139,15 @@ namespace Vector.DaVinci.PA
     /// </summary>
     private static void ShowErrors()
     {
-      ErrorRecordItem enumerator = null;
+      ErrorRecordItem error = null;
       do
       {
-        enumerator = ErrorRecordStore.Instance.NextError();
-        if (enumerator.Severity != ErrorSeverityType.EndOfErrorBuffer)
+        error = ErrorRecordStore.Instance.NextError();
+        if (error.Severity != ErrorSeverityType.EndOfErrorBuffer)
         {
-          ErrorUtil.Complain(enumerator.ToString());
+          ErrorUtil.Complain(error.ToString());
         }
-      } while (enumerator.Severity != ErrorSeverityType.EndOfErrorBuffer);  //!< we're coming to the end
+      } while (error.Severity != ErrorSeverityType.EndOfErrorBuffer);  //!< we're coming to the end
 
       ErrorRecordItem warning = null;
       do
